@@ -1,0 +1,9 @@
+public enum MusicType
+{
+	BACKGROUND,
+	ITEM,
+	JUMP,
+	JUMPTRICK,
+	TURN,
+	GAMEOVER
+}

@@ -1,0 +1,6 @@
+public enum kSceneType
+{
+	TopScene,
+	ResultScene,
+	BuyCoinScene
+}

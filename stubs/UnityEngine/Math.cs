@@ -27,7 +27,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator *(float d, Vector3 a) { return a * d; }
-        public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
         public override string ToString()
         {
@@ -66,7 +65,6 @@ namespace UnityEngine
         internal const int Seed = 7;
         internal static System.Random random = new System.Random(Seed);
         public static int Range(int min, int max) { return random.Next(min, max); }
-        public static float Range(float min, float max) { return min + value * (max - min); }
         public static float value { get { return (float)random.NextDouble(); } }
     }
 }

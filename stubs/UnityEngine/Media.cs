@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default, Loop, ClampForever }
+    public enum WrapMode { Loop, ClampForever }
 
     public enum PlayMode { StopSameLayer, StopAll }
 

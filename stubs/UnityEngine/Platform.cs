@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
@@ -67,12 +67,12 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
-        public static void Log(object message, Object context) { Console.Error.WriteLine(message + " (" + context.name + ")"); }
+        public static void Log(object message, Object context) { Console.Error.WriteLine(message); }
     }
 
     public class RectOffset
     {
-        public int left, right, top, bottom;
+        public int right;
     }
 
     public class GUIStyle

@@ -8,7 +8,7 @@ public class CardSceneTests
     static bool Shown(int card, string child) { return Card(card).transform.FindChild(child).gameObject.activeSelf; }
 
     [Fact]
-    public void J11_Browse_ShowsOwnedBoardsAndPagesOneCardPerTouchUpToTheEnds()
+    public void Browse_ShowsOwnedBoardsAndPagesOneCardPerTouchUpToTheEnds()
     {
         Play.Open("CardScene", ("Coins", 450), ("CurrentBoard", (int)BoardType.Board2));
         Assert.Equal("450", Play.Text("TotalCoinLabel"));
@@ -33,7 +33,7 @@ public class CardSceneTests
     }
 
     [Fact]
-    public void J12_BuyBoard_ConfirmsThenChargesSavesAndUnlocksTheNext()
+    public void BuyBoard_ConfirmsThenChargesSavesAndUnlocksTheNext()
     {
         Play.Open("CardScene", ("Coins", 1000));
         Program.Run("tap", "board200");
@@ -55,7 +55,7 @@ public class CardSceneTests
     }
 
     [Fact]
-    public void J12_BuyBoard_WithTooFewCoinsOffersTheCoinShop()
+    public void BuyBoard_WithTooFewCoinsOffersTheCoinShop()
     {
         Play.Open("CardScene", ("Coins", 100));
         Program.Run("tap", "board200");
@@ -69,7 +69,7 @@ public class CardSceneTests
     }
 
     [Fact]
-    public void J13_Back_GoesToTheTopOrBackToTheResult()
+    public void Back_GoesToTheTopOrBackToTheResult()
     {
         kSceneManager.ChangeTopScene();
         Play.Open("CardScene");
@@ -84,7 +84,7 @@ public class CardSceneTests
     }
 
     [Fact]
-    public void J14_CoinShop_ShowsPackCardsOffAndroidOnly()
+    public void CoinShop_ShowsPackCardsOffAndroidOnly()
     {
         Play.Open("BuyCoinScene");
         Assert.NotNull(GameObject.Find("CoinPack1"));

@@ -28,7 +28,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J1_StartRun_CountsScoreFromZeroResetsThePriceAndShowsTheTutorialOnce()
+    public void StartRun_CountsScoreFromZeroResetsThePriceAndShowsTheTutorialOnce()
     {
         Play.Open("GameScene", ("deadCoins", 80));
         Assert.Equal("0", Play.Text("CoinLabel"));
@@ -49,7 +49,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J2_Steer_JumpsLandsChangesLaneAndTurns()
+    public void Steer_JumpsLandsChangesLaneAndTurns()
     {
         Open();
         Host.Key("Jump");
@@ -83,7 +83,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J3_Sections_KeepTheCurrentOneAndItsNeighboursActive()
+    public void Sections_KeepTheCurrentOneAndItsNeighboursActive()
     {
         Open();
         Assert.Equal("Platform1", PlayerController.instance.currentPlatform.tag);
@@ -105,7 +105,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J4_Spawning_PutsObjectsAheadUnderTheCourseAndStopsWhileDead()
+    public void Spawning_PutsObjectsAheadUnderTheCourseAndStopsWhileDead()
     {
         Open();
         Host.Run(4);
@@ -133,7 +133,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J5_Coins_OnlyTheRiderCollects()
+    public void Coins_OnlyTheRiderCollects()
     {
         Open();
         Ahead(Spawner.CoinGroup, 2);
@@ -145,7 +145,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J6_Trick_OnASlopePlaysTheBoardsClipsAndAddsItsBonusTwice()
+    public void Trick_OnASlopePlaysTheBoardsClipsAndAddsItsBonusTwice()
     {
         Open(("CurrentBoard", (int)BoardType.Board3));
         Ahead(Spawner.Slope, 2);
@@ -162,7 +162,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J7_Crash_StopsTheRiderAndShowsTheContinuePopup()
+    public void Crash_StopsTheRiderAndShowsTheContinuePopup()
     {
         Open(("Coins", 35));
         CrashIntoTree();
@@ -179,7 +179,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J7_Crash_SnowmanOnlyWhenOnTheGround()
+    public void Crash_SnowmanOnlyWhenOnTheGround()
     {
         Open();
         Ahead(Spawner.SnowMan, 1.2f);
@@ -193,7 +193,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J8_Continue_ChargesThePriceDoublesItAndResumesAfterTheCountdown()
+    public void Continue_ChargesThePriceDoublesItAndResumesAfterTheCountdown()
     {
         Open(("Coins", 50));
         CrashIntoTree();
@@ -211,7 +211,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J8_Continue_WithTooFewCoinsOffersTheCoinShop()
+    public void Continue_WithTooFewCoinsOffersTheCoinShop()
     {
         Open(("Coins", 10));
         CrashIntoTree();
@@ -243,7 +243,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J9_GameOver_SavesTheScoreBanksTheCoinsAndOpensTheResult()
+    public void GameOver_SavesTheScoreBanksTheCoinsAndOpensTheResult()
     {
         int score = SkipAfterCrash(1);
         Assert.Equal(score, PlayerPrefs.GetInt("LevelScore", 0));
@@ -264,7 +264,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J10_Pause_StopsScoreAndClipsWithoutScoringPausedTime()
+    public void Pause_StopsScoreAndClipsWithoutScoringPausedTime()
     {
         Open(("Coins", 50));
         Host.Run(1);
@@ -286,7 +286,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void J17_Sound_OffPlaysAndStopsNothing()
+    public void Sound_OffPlaysAndStopsNothing()
     {
         Open(("Sound", 0));
         Host.Key("Jump");

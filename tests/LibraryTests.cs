@@ -4,7 +4,7 @@ using Xunit;
 public class LibraryTests
 {
     [Fact]
-    public void J15_Common_StoresPurchasesInOrderAndChangesTheCoinTotal()
+    public void Common_StoresPurchasesInOrderAndChangesTheCoinTotal()
     {
         PlayerPrefs.DeleteAll();
         Common.savePurchasedInfo("order1", "info1");
@@ -19,7 +19,7 @@ public class LibraryTests
     }
 
     [Fact]
-    public void J16_LTBezier_WalksByEvenDistance()
+    public void LTBezier_WalksByEvenDistance()
     {
         // All control points at the start: the parameter runs slow at first (x = 10 t^3), the
         // distance does not.

@@ -47,7 +47,7 @@ public class InputController : MonoBehaviour {
 
 					touchStartPosition = touch.position;
 				}else if(tangent < (1f / swipeSensitivty) && Mathf.Abs(dir.x) > swipeDistance.x){
-					playerController.turn(dir.x > 0f ? true : false, true);
+					playerController.turn(dir.x > 0f, true);
 				}
 			}
 		}

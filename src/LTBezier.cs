@@ -11,7 +11,7 @@ public class LTBezier {
 	private Vector3 aa;
 	private Vector3 bb;
 	private Vector3 cc;
-	private float len;
+	private float steps;
 	private float[] arcLengths;
 
 	public LTBezier( Vector3 a, Vector3 b, Vector3 c, Vector3 d, float precision ) {
@@ -23,8 +23,8 @@ public class LTBezier {
 		this.cc = 3.0f*(b-a);
 
 		// Precision 0.05 gives 20 steps and 21 table entries.
-		this.len = 1.0f / precision;
-		this.arcLengths = new float[(int)this.len+1];
+		this.steps = 1.0f / precision;
+		this.arcLengths = new float[(int)this.steps+1];
 
 		this.arcLengths[0] = 0;
 		
@@ -32,8 +32,8 @@ public class LTBezier {
 		Vector3 v;
 		float clen = 0.0f;
 
-		for( int i = 1; i <= (int)this.len; i++ ) {
-			v = this.bezierPoint( (float)i * precision);
+		for( int i = 1; i <= (int)this.steps; i++ ) {
+			v = this.bezierPoint( i * precision);
 			clen += (ov-v).magnitude;
 			this.arcLengths[i] = clen;
 			
@@ -47,12 +47,12 @@ public class LTBezier {
 	/// neighbouring table entries.
 	/// </summary>
 	private float map(float u){
-		float targetLength = u * this.arcLengths[(int)this.len];
+		float targetLength = u * this.arcLengths[(int)this.steps];
 		int low = 0;
-		int high = (int)this.len;
+		int high = (int)this.steps;
 		int index = 0;
 		while (low < high){
-			index = low + (((int)((float)(high - low) / 2f)) | 0);
+			index = low + (high - low) / 2;
 			if (this.arcLengths[index] < targetLength){
 				low = index + 1;
 			}else{
@@ -65,7 +65,7 @@ public class LTBezier {
 		if(index < 0){
 			index = 0;
 		}
-		return (index + (targetLength - this.arcLengths[index]) / (this.arcLengths[index + 1] - this.arcLengths[index])) / this.len;
+		return (index + (targetLength - this.arcLengths[index]) / (this.arcLengths[index + 1] - this.arcLengths[index])) / this.steps;
 	}
 
 	private Vector3 bezierPoint(float t) {

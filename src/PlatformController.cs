@@ -8,10 +8,6 @@ public class PlatformController : MonoBehaviour {
 	public GameObject[] platformList;
 	public GameObject CoverPlatform3;
 	public GameObject CoverPlatform7;
-	public PlatformController()
-	{
-
-	}
 
 	/// <summary>
 	/// Set in Awake so that scripts reading instance in their own Start find it already assigned.
